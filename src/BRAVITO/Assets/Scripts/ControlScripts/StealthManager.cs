@@ -95,16 +95,16 @@ public class StealthManager : MonoBehaviour
 		if(!isStealthOn)
 		{
 			Instantiate(stealthStartEffect,player.transform.position, stealthStartEffect.transform.rotation);
-			Instantiate(Resources.Load("Effects/StealthEffectAlternative"),player.transform.position,Quaternion.identity);
+			Instantiate(Resources.Load("Effects/StealthEffectAlternative"),player.transform.position,Quaternion.identity,player.transform);
 
             if (UserPrefs.supportAnimal1)
             {
-                Instantiate(Resources.Load("Effects/StealthEffectAlternativeSupport"), GameObject.FindWithTag("SupportPlayer1").transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("Effects/StealthEffectAlternativeSupport"), GameObject.FindWithTag("SupportPlayer1").transform.position, Quaternion.identity, GameObject.FindWithTag("SupportPlayer1").transform);
             }
 
             if (UserPrefs.supportAnimal2)
             {
-                Instantiate(Resources.Load("Effects/StealthEffectAlternativeSupport"), GameObject.FindWithTag("SupportPlayer2").transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("Effects/StealthEffectAlternativeSupport"), GameObject.FindWithTag("SupportPlayer2").transform.position, Quaternion.identity, GameObject.FindWithTag("SupportPlayer2").transform);
             }
 
 			stealthTimerBar.fillAmount = 1;

@@ -20,7 +20,7 @@ public class StealthManager : MonoBehaviour
 	
 	Image stealthTimerBar;
 	
-	float stealhDecrementRate;
+	float stealthDecrementRate;
 	
 	float stealthTimer;
 	float stealthEffectTimeStamp;
@@ -64,7 +64,7 @@ public class StealthManager : MonoBehaviour
 		
 		stealthTimer = 20.0f;
 		stealthEffectInterval = 0.5f;
-		stealhDecrementRate = 0.1f;
+		stealthDecrementRate = 0.1f;
 		isStealthOn = false;
 	}
 	
@@ -82,7 +82,7 @@ public class StealthManager : MonoBehaviour
 				}
 				
 				stealthTimer -= Time.deltaTime;
-				stealthTimerBar.fillAmount -= Time.deltaTime * stealhDecrementRate;
+				stealthTimerBar.fillAmount -= Time.deltaTime * stealthDecrementRate;
 			}else
 			{
 				turnStealthOff();
